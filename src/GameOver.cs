@@ -73,7 +73,7 @@ public class GameOver : MonoBehaviour
 
     public void backTable()
     {
-        
+        SceneManager.LoadScene("mainTable");
     }
 
 
