@@ -73,7 +73,7 @@ public class GameOver_2 : MonoBehaviour
 
     public void backTable()
     {
-        
+        SceneManager.LoadScene("mainTable");
     }
     IEnumerator SendPost(string name,int score)
     {
@@ -86,11 +86,11 @@ public class GameOver_2 : MonoBehaviour
         yield return postData;
         if(postData.error!=null)
         {
-            PlayerPrefs.SetInt("scoreOnline", 0);
+            PlayerPrefs.SetInt("scoreOnline2", 0);
         }
         else if(postData.text=="Y")
         {
-            PlayerPrefs.SetInt("scoreOnline", 1);
+            PlayerPrefs.SetInt("scoreOnline2", 1);
         }
     }
 
