@@ -161,7 +161,7 @@ public class JobTests
         Assert.Equal(3.5f, shot.transform.position.x, 1);
         Assert.Equal(2, shot.transform.position.y, 3);
         Assert.InRange(follow.transform.position.y, 1, 1.9f);
-        Assert.Equal(0, Count("bomb(Clone)"));
+        Assert.DoesNotContain(bomb, Engine.sceneObjects);
     }
 
     [Fact]
