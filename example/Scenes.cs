@@ -100,8 +100,8 @@ public static class Scenes
         Text[] names = new Text[10], scores = new Text[10];
         for (int i = 0; i < 10; i++)
         {
-            names[i] = Label("name" + i, go);
-            scores[i] = Label("score" + i, go);
+            names[i] = Label(name + "_name" + i, go);
+            scores[i] = Label(name + "_score" + i, go);
         }
         board.text = names;
         board.score = scores;

@@ -50,7 +50,7 @@ public class ServerTests
         Assert.Equal("Y", new WWW("http://scores.example/" + board, form).text);
     }
 
-    static string Line(int row) => Find("board1").transform.Find("name" + row).GetComponent<Text>().text;
+    static string Line(int row) => Get<Text>("board1_name" + row).text;
 
     [Fact]
     public void UpdateCheckShowsTheButtonAndTheLogWhenTheVersionDiffers()
