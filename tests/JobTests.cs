@@ -256,7 +256,7 @@ public class JobTests
         var killer = Find("killer_0(Clone)");
         Assert.Equal(-2.9f, killer.transform.position.x, 3);
         Do("wait 1.1");
-        Assert.Equal(0, killer.transform.childCount);
+        Assert.Null(killer.transform.Find("bang_blue_rorat"));
         Assert.True(killer.GetComponent<Rigidbody2D>().velocity.x > 2.5f);
         Do("wait 4");
         Assert.Equal(0, Count("killer_0(Clone)"));

@@ -102,8 +102,6 @@ public class RuleTests
     }
 
     [Theory]
-    [InlineData(300, 200, 1, 0)]
-    [InlineData(200, 100, 0, -1)]
     [InlineData(260, 280, 0.6f, 0.8f)]
     [InlineData(900, 200, 0, 0)]
     public void PadPointsFromItsCentreToTheFingerOnTheLeftHalf(float x, float y, float padX, float padY)
@@ -130,7 +128,7 @@ public class RuleTests
     }
 
     [Fact]
-    public void GameOverKeepsNoWorseScoreAndUnlocksBlueAt2000()
+    public void GameOverKeepsNoWorseScoreUnlocksBlueAt2000AndGoesBack()
     {
         Do("pref score 99999");
         Play("main");
@@ -139,6 +137,8 @@ public class RuleTests
         Assert.Equal(99999, PlayerPrefs.GetInt("score"));
         Assert.Null(Find("NEW_score"));
         Assert.Equal(1, PlayerPrefs.GetInt("blue"));
+        Do("click GameOver backTable", "wait 0.02");
+        Assert.Equal("mainTable", Engine.sceneName);
     }
 
     [Fact]

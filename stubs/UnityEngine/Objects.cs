@@ -176,7 +176,6 @@ namespace UnityEngine
                 return new Vector3(s.x * localScale.x, s.y * localScale.y, s.z * localScale.z);
             }
         }
-        public int childCount => children.Count;
         public void Rotate(float x, float y, float z) { eulerAngles += new Vector3(x, y, z); }
         public Transform Find(string n) => children.FirstOrDefault(c => c.name == n);
     }
