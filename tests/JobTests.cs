@@ -278,7 +278,9 @@ public class JobTests
         var tiles = Engine.sceneObjects.Where(o => o.name.StartsWith("map_")).Select(o => o.transform.position.x).ToList();
         Assert.Equal(3, tiles.Count);
         Assert.Equal(17.58f, tiles[2] - tiles[1], 1);
-        Assert.NotEqual(new Color(1, 1, 0.7f), Get<Camera>("Camera").backgroundColor);
+        var sky = Get<SkyColorManager>("SkyColorManager").color;
+        Assert.NotEqual(new Color(1, 1, 0.7f), sky);
+        Assert.Equal(sky, Get<Camera>("Camera").backgroundColor);
         Do("wait 13");
         Assert.DoesNotContain(cloud, Engine.sceneObjects);
     }
