@@ -99,7 +99,7 @@ namespace UnityEngine
             timers.RemoveAll(t => t.owner.gameObject == go);
         }
 
-        static List<GameObject> Live() => objects.Where(o => o.activeInHierarchy && !destroyed.Contains(o)).ToList();
+        internal static List<GameObject> Live() => objects.Where(o => o.activeInHierarchy && !destroyed.Contains(o)).ToList();
 
         static List<MonoBehaviour> Behaviours() => Live().SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList();
 

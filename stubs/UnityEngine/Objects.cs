@@ -103,7 +103,7 @@ namespace UnityEngine
             if (!received) throw new InvalidOperationException("SendMessage " + methodName + " has no receiver!");
         }
 
-        public static GameObject Find(string name) => Engine.objects.FirstOrDefault(o => o.name == name && o.activeInHierarchy && !Engine.destroyed.Contains(o));
+        public static GameObject Find(string name) => Engine.Live().FirstOrDefault(o => o.name == name);
     }
 
     public class Component : Object
