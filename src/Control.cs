@@ -40,6 +40,10 @@ public class Control : MonoBehaviour
             BulletNum_left-=1;
             fire();
         }
+        if (HP > 0 && Input.GetKeyDown(KeyCode.Z))//jump
+        {
+            jump();
+        }
     }
     void FixedUpdate()//移动处理
     {
@@ -68,11 +72,6 @@ public class Control : MonoBehaviour
             {
                 rig.velocity = new Vector2(speed, rig.velocity.y);
             }
-
-            if (Input.GetKeyDown(KeyCode.Z))//jump
-            {
-                jump();
-            }
         }
     }
 
@@ -81,7 +80,7 @@ public class Control : MonoBehaviour
         switch (collision.tag)
         {
             case "enemy":
-                if (beHurt.enabled == false)
+                if (beHurt.enabled == false && HP > 0)
                 {
                     if (isJump == false)
                     {

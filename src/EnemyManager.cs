@@ -77,6 +77,10 @@ public class EnemyManager : MonoBehaviour
                                     Instantiate(prefabs[a], new Vector3(Random.Range(9.8f, 15f), Random.Range(-2.8f, 4f), -1), rot);
                                     bossNum += 1;
                                 }
+                                else
+                                {
+                                    continue;//boss未生成，不消耗AP
+                                }
                                 break;
                         }
                         currentAP = currentAP + EnemyAP[a];//相加

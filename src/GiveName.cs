@@ -28,6 +28,7 @@ public class GiveName : MonoBehaviour {
             PlayerPrefs.SetString("name", text.text);
             PlayerPrefs.SetInt("haveName", 1);
             NoName.SetActive(false);
+            top.SetActive(true);
         }
     }
 }

@@ -29,8 +29,8 @@ public class Pad : MonoBehaviour
                 trans.position = Input.GetTouch(i).position;
                 temp = trans.anchoredPosition - zero;
                 tan = Mathf.Sqrt(temp.x * temp.x + temp.y * temp.y);
-                x = temp.x / tan;
-                y = temp.y / tan;
+                x = tan > 0 ? temp.x / tan : 0;
+                y = tan > 0 ? temp.y / tan : 0;
             }
         }
     }

@@ -43,12 +43,13 @@ public class JobTests
     }
 
     [Fact]
-    public void NamingKeepsAGoodNameAndShowsTheTopPanelNextTime()
+    public void NamingKeepsAGoodNameAndShowsTheTopPanelAtOnceAndNextTime()
     {
         Do("load score", "wait 0.02", "type NameInput pilot", "click NameInput OKButton");
         Assert.Equal("pilot", PlayerPrefs.GetString("name"));
         Assert.Equal(1, PlayerPrefs.GetInt("haveName"));
         Assert.Null(Find("NoName"));
+        Assert.NotNull(Find("top"));
         Do("load score", "wait 0.02");
         Assert.NotNull(Find("top"));
     }
