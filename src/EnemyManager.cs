@@ -13,9 +13,9 @@ public class EnemyManager : MonoBehaviour
     public float MaxAP;//可消耗的AP值
     private float totalTime;
     private int[] EnemyAP = { 1, 2, 2, 1, 5,5,5,4,3 };
-    private int a;
+    private int enemyNo;
     Quaternion rot = new Quaternion(0, 0, 0, 0);
-    private int b;//为难度+1
+    private int level;//为难度+1
 
     void Start()
     {
@@ -26,17 +26,17 @@ public class EnemyManager : MonoBehaviour
 
     void FixedUpdate()
     {
-        if(b==0&&score.score_final>=1200)
+        if(level==0&&score.score_final>=1200)
         {
             APspeed = 0.2f;
             spaceTime = 0.2f;
-            b = 1;
+            level = 1;
         }
-        if (b == 1 && score.score_final >= 2000)
+        if (level == 1 && score.score_final >= 2000)
         {
             APspeed = 0.25f;
             spaceTime = 0.15f;
-            b = 2;
+            level = 2;
         }
         MaxAP += APspeed * Time.deltaTime;//增加AP值
         if (MaxAP - currentAP > 1)
@@ -47,10 +47,10 @@ public class EnemyManager : MonoBehaviour
                 totalTime = 0;
                 for (int i = 0;i<2;i++)//随机转动生成两次
                 {
-                    a = (int)Random.Range(0f, 8.9f);
-                    if (currentAP + EnemyAP[a] <=MaxAP)//加上转动后的AP值不大于可消耗AP值
+                    enemyNo = (int)Random.Range(0f, 8.9f);
+                    if (currentAP + EnemyAP[enemyNo] <=MaxAP)//加上转动后的AP值不大于可消耗AP值
                     {
-                        switch (a)
+                        switch (enemyNo)
                         {
                             case 3://障碍物
                                 Instantiate(prefabs[3], new Vector3(Random.Range(9.8f, 15f), -3.25f, -1), rot);
@@ -68,13 +68,13 @@ public class EnemyManager : MonoBehaviour
                                 Instantiate(prefabs[8], new Vector3(9.43f, -0.2f, -1), rot);
                                 break;
                             default:
-                                if(a!=4)
+                                if(enemyNo!=4)
                                 {
-                                    Instantiate(prefabs[a], new Vector3(Random.Range(9.8f, 15f), Random.Range(-2.8f, 4f), -1), rot);
+                                    Instantiate(prefabs[enemyNo], new Vector3(Random.Range(9.8f, 15f), Random.Range(-2.8f, 4f), -1), rot);
                                 }
                                 else if(score.score_final >= 800&&bossNum<1)
                                 {
-                                    Instantiate(prefabs[a], new Vector3(Random.Range(9.8f, 15f), Random.Range(-2.8f, 4f), -1), rot);
+                                    Instantiate(prefabs[enemyNo], new Vector3(Random.Range(9.8f, 15f), Random.Range(-2.8f, 4f), -1), rot);
                                     bossNum += 1;
                                 }
                                 else
@@ -83,7 +83,7 @@ public class EnemyManager : MonoBehaviour
                                 }
                                 break;
                         }
-                        currentAP = currentAP + EnemyAP[a];//相加
+                        currentAP = currentAP + EnemyAP[enemyNo];//相加
                         break;//随机转动一次两次都生成则难度上升可能太大导致打死很快
                     }
                 }

@@ -15,7 +15,7 @@ public class GameOver : MonoBehaviour
     private Control control;
     public GameObject enemeyManager;
     RectTransform rectTransform;
-    private bool a=false;
+    private bool isOver=false;
     void Start()
     {
         control = GameObject.Find("Plane(Clone)").GetComponent<Control>();
@@ -28,7 +28,7 @@ public class GameOver : MonoBehaviour
         if (car.HP <= 0 || control.HP <= 0)
         {
             duty();//完成任务
-            if (a == false)
+            if (isOver == false)
             {
                 car.enabled = false;//主车停下
                 control.enabled = false;//我方战机停下
@@ -38,7 +38,7 @@ public class GameOver : MonoBehaviour
                 Blur.enabled = true;//模糊开启
                 text.text = "SCORE:"+score.text;
                 enemeyManager.SetActive(false);//敌方军团撤掉
-                a = true;
+                isOver = true;
                 if (score.gameObject.GetComponent<Score>().score_final > PlayerPrefs.GetInt("score"))//刷新纪录
                 {
                     PlayerPrefs.SetInt("score", score.gameObject.GetComponent<Score>().score_final);

@@ -15,7 +15,7 @@ public class GameOver_2 : MonoBehaviour
     private Control control;
     public GameObject enemeyManager;
     RectTransform rectTransform;
-    private bool a = false;
+    private bool isOver = false;
     void Start()
     {
         control = GameObject.Find("Plane(Clone)").GetComponent<Control>();
@@ -28,7 +28,7 @@ public class GameOver_2 : MonoBehaviour
         if (car.HP <= 0 || control.HP <= 0)
         {
             duty();
-            if (a == false)
+            if (isOver == false)
             {
                 car.enabled = false;
                 control.enabled = false;
@@ -38,7 +38,7 @@ public class GameOver_2 : MonoBehaviour
                 Blur.enabled = true;
                 text.text = "SCORE:" + score.text;
                 enemeyManager.SetActive(false);
-                a = true;
+                isOver = true;
                 if (score.gameObject.GetComponent<Score>().score_final > PlayerPrefs.GetInt("score2"))
                 {
                     PlayerPrefs.SetInt("score2", score.gameObject.GetComponent<Score>().score_final);

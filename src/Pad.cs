@@ -6,7 +6,7 @@ public class Pad : MonoBehaviour
     public float x = 0, y = 0;
     RectTransform trans;
     Vector2 temp;
-    float tan;
+    float length;
     // Use this for initialization
     void Start()
     {
@@ -28,9 +28,9 @@ public class Pad : MonoBehaviour
             {
                 trans.position = Input.GetTouch(i).position;
                 temp = trans.anchoredPosition - zero;
-                tan = Mathf.Sqrt(temp.x * temp.x + temp.y * temp.y);
-                x = tan > 0 ? temp.x / tan : 0;
-                y = tan > 0 ? temp.y / tan : 0;
+                length = Mathf.Sqrt(temp.x * temp.x + temp.y * temp.y);
+                x = length > 0 ? temp.x / length : 0;
+                y = length > 0 ? temp.y / length : 0;
             }
         }
     }

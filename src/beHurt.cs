@@ -5,7 +5,7 @@ public class beHurt : MonoBehaviour {
     public float flashSpaceTime;
     float totalTime, OverTime;
     SpriteRenderer render;
-    bool a;
+    bool isHurt;
     float t=-0.5f;
     // Use this for initialization
     void Start () {
@@ -13,10 +13,10 @@ public class beHurt : MonoBehaviour {
     }
 	
 	void Update () {
-        if (!a)
+        if (!isHurt)
         {
             this.gameObject.tag = "hurt";
-            a = true;
+            isHurt = true;
         }
         totalTime += Time.deltaTime;
         OverTime += Time.deltaTime;
@@ -31,7 +31,7 @@ public class beHurt : MonoBehaviour {
             render.color = new Color(1, 1, 1, 1);
             this.gameObject.tag = "player";
             totalTime = 0;OverTime = 0;t = -0.5f;
-            a = false;
+            isHurt = false;
             this.enabled = false;
         }
 	}
