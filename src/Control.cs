@@ -139,42 +139,42 @@ public class Control : MonoBehaviour
                 break;
             case 2:
                 Instantiate(Bullet, this.transform.position, rot);
-                Instantiate(Bullet, this.transform.position-new Vector3(0,0.27f,0), new Quaternion(0, 0, 0, 0));
+                Instantiate(Bullet, this.transform.position-new Vector3(0,0.27f,0), rot);
                 break;
             case 3:
                 Instantiate(Bullet, this.transform.position, rot);
-                Instantiate(Bullet, this.transform.position - new Vector3(0, 0.27f, 0), new Quaternion(0, 0, 0, 0));
-                Instantiate(Bullet, this.transform.position - new Vector3(0, 0.54f, 0), new Quaternion(0, 0, 0, 0));
+                Instantiate(Bullet, this.transform.position - new Vector3(0, 0.27f, 0), rot);
+                Instantiate(Bullet, this.transform.position - new Vector3(0, 0.54f, 0), rot);
                 break;
             case 4:
                 Instantiate(Bullet, this.transform.position, rot);
-                Instantiate(Bullet, this.transform.position - new Vector3(0, 0.27f, 0), new Quaternion(0, 0, 0, 0));
-                Instantiate(Bullet, this.transform.position - new Vector3(0, 0.54f, 0), new Quaternion(0, 0, 0, 0));
-                Instantiate(Bullet, this.transform.position + new Vector3(0, 0.27f, 0), new Quaternion(0, 0, 0, 0));
+                Instantiate(Bullet, this.transform.position - new Vector3(0, 0.27f, 0), rot);
+                Instantiate(Bullet, this.transform.position - new Vector3(0, 0.54f, 0), rot);
+                Instantiate(Bullet, this.transform.position + new Vector3(0, 0.27f, 0), rot);
                 break;
             case 5:
                 Instantiate(Bullet, this.transform.position, rot);
-                Instantiate(Bullet, this.transform.position - new Vector3(0, 0.27f, 0), new Quaternion(0, 0, 0, 0));
-                Instantiate(Bullet, this.transform.position - new Vector3(0, 0.54f, 0), new Quaternion(0, 0, 0, 0));
-                Instantiate(Bullet, this.transform.position + new Vector3(0, 0.27f, 0), new Quaternion(0, 0, 0, 0));
-                Instantiate(Bullet, this.transform.position + new Vector3(0, 0.54f, 0), new Quaternion(0, 0, 0, 0));
+                Instantiate(Bullet, this.transform.position - new Vector3(0, 0.27f, 0), rot);
+                Instantiate(Bullet, this.transform.position - new Vector3(0, 0.54f, 0), rot);
+                Instantiate(Bullet, this.transform.position + new Vector3(0, 0.27f, 0), rot);
+                Instantiate(Bullet, this.transform.position + new Vector3(0, 0.54f, 0), rot);
                 break;
             case 6:
                 Instantiate(Bullet, this.transform.position, rot);
-                Instantiate(Bullet, this.transform.position - new Vector3(0, 0.27f, 0), new Quaternion(0, 0, 0, 0));
-                Instantiate(Bullet, this.transform.position - new Vector3(0, 0.54f, 0), new Quaternion(0, 0, 0, 0));
-                Instantiate(Bullet, this.transform.position + new Vector3(0, 0.27f, 0), new Quaternion(0, 0, 0, 0));
-                Instantiate(Bullet, this.transform.position + new Vector3(0, 0.54f, 0), new Quaternion(0, 0, 0, 0));
-                Instantiate(Bullet_up, this.transform.position + new Vector3(0, 0.58f, 0), new Quaternion(0, 0, 0, 0));
+                Instantiate(Bullet, this.transform.position - new Vector3(0, 0.27f, 0), rot);
+                Instantiate(Bullet, this.transform.position - new Vector3(0, 0.54f, 0), rot);
+                Instantiate(Bullet, this.transform.position + new Vector3(0, 0.27f, 0), rot);
+                Instantiate(Bullet, this.transform.position + new Vector3(0, 0.54f, 0), rot);
+                Instantiate(Bullet_up, this.transform.position + new Vector3(0, 0.58f, 0), rot);
                 break;
             case 7:
                 Instantiate(Bullet, this.transform.position, rot);
-                Instantiate(Bullet, this.transform.position - new Vector3(0, 0.27f, 0), new Quaternion(0, 0, 0, 0));
-                Instantiate(Bullet, this.transform.position - new Vector3(0, 0.54f, 0), new Quaternion(0, 0, 0, 0));
-                Instantiate(Bullet, this.transform.position + new Vector3(0, 0.27f, 0), new Quaternion(0, 0, 0, 0));
-                Instantiate(Bullet, this.transform.position + new Vector3(0, 0.54f, 0), new Quaternion(0, 0, 0, 0));
-                Instantiate(Bullet_up, this.transform.position + new Vector3(0, 0.58f, 0), new Quaternion(0, 0, 0, 0));
-                Instantiate(Bullet_down, this.transform.position - new Vector3(0, 0.58f, 0), new Quaternion(0, 0, 0, 0));
+                Instantiate(Bullet, this.transform.position - new Vector3(0, 0.27f, 0), rot);
+                Instantiate(Bullet, this.transform.position - new Vector3(0, 0.54f, 0), rot);
+                Instantiate(Bullet, this.transform.position + new Vector3(0, 0.27f, 0), rot);
+                Instantiate(Bullet, this.transform.position + new Vector3(0, 0.54f, 0), rot);
+                Instantiate(Bullet_up, this.transform.position + new Vector3(0, 0.58f, 0), rot);
+                Instantiate(Bullet_down, this.transform.position - new Vector3(0, 0.58f, 0), rot);
                 break;
         }
     }
@@ -195,7 +195,7 @@ public class Control : MonoBehaviour
         {
             return;
         }
-        Instantiate(smoke, this.transform.position, new Quaternion(0, 0, 0, 0));
+        Instantiate(smoke, this.transform.position, rot);
         this.enabled = false;
         this.gameObject.tag = "Untagged";
         spriteRender.enabled = false;
@@ -206,9 +206,9 @@ public class Control : MonoBehaviour
 
     private void FinishJump()
     {
-        Instantiate(smoke, this.transform.position, new Quaternion(0, 0, 0, 0));
+        Instantiate(smoke, this.transform.position, rot);
         this.enabled = true;
-        rig.velocity = new Vector2(0, 0);
+        rig.velocity = zero;
         this.gameObject.tag = "player";
         spriteRender.enabled = true;
         isJump = false;
